@@ -1,0 +1,46 @@
+[System.Serializable]
+public class camera_cast : UnityEngine.MonoBehaviour
+{
+    /// <summary>
+    /// Seconds the gaze ray has stayed on an object named "Paon". It resets when the ray hits
+    /// anything else.
+    /// </summary>
+    private float tame;
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        if (UnityEngine.Time.timeScale == 1)
+        {
+            UnityEngine.RaycastHit hit;
+            hit = default(UnityEngine.RaycastHit);
+            UnityEngine.Debug.DrawRay(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).gameObject.transform.TransformDirection(UnityEngine.Vector3.forward) * 100, UnityEngine.Color.green);
+            UnityEngine.Physics.Raycast(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).gameObject.transform.TransformDirection(UnityEngine.Vector3.forward), out hit, 100f);
+            // A miss leaves tame unchanged, so looking into empty space does not reset the gaze
+            // timer.
+            if ((UnityEngine.Object)hit.transform != (UnityEngine.Object)null)
+            {
+                if (((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject).name.Equals("Paon"))
+                {
+                    tame += UnityEngine.Time.deltaTime;
+                    // Past half a second tame is not cleared, so start_stop is sent again every
+                    // frame the gaze holds.
+                    if (!(tame <= 0.5f))
+                    {
+                        ((UnityEngine.Component)((UnityEngine.Component)((UnityEngine.Component)this).gameObject.transform.parent).gameObject.transform.parent).gameObject.SendMessage("start_stop");
+                    }
+                }
+                else
+                {
+                    tame = 0f;
+                }
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,35 @@
+[System.Serializable]
+public class move_dino : UnityEngine.MonoBehaviour
+{
+    public float speed;
+    public virtual void Start()
+    {
+        // Every 60 seconds the z position snaps to 1525, restarting the walk without touching x or
+        // y.
+        InvokeRepeating("reset", 60f, 60f);
+    }
+
+    public virtual void reset()
+    {
+        int resetZ = 1525;
+        UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+        float assignedZ;
+        position.z = assignedZ = resetZ;
+        UnityEngine.Vector3 assignedPosition;
+        ((UnityEngine.Component)this).transform.position = assignedPosition = position;
+    }
+
+    public virtual void Update()
+    {
+        // Moves along the horizontal part of its own forward direction, so pitch slows it rather
+        // than lifting it. speed is in units per second.
+        if (UnityEngine.Time.timeScale == 1)
+        {
+            ((UnityEngine.Component)this).transform.position = ((UnityEngine.Component)this).transform.position + new UnityEngine.Vector3(((UnityEngine.Component)this).transform.TransformDirection(UnityEngine.Vector3.forward).x, 0f, ((UnityEngine.Component)this).transform.TransformDirection(UnityEngine.Vector3.forward).z) * UnityEngine.Time.deltaTime * speed;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,25 @@
+[System.Serializable]
+public class sadsd : UnityEngine.MonoBehaviour
+{
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        // Mutes while the menu's loading screen is shown and unmutes otherwise, checked every
+        // frame.
+        if (menu.loding)
+        {
+            ((UnityEngine.Component)this).audio.mute = true;
+        }
+        else
+        {
+            ((UnityEngine.Component)this).audio.mute = false;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
