@@ -21,6 +21,7 @@ public class again_fly : UnityEngine.MonoBehaviour
         {
             internal again_fly owner;
             public DummyEnumerator(again_fly self_) => owner = self_;
+            public override bool MoveNext() => _state == 0 && Yield(1, new UnityEngine.WaitForSeconds(1f));
         }
     }
 }

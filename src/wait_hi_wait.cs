@@ -20,6 +20,7 @@ public class wait_hi_wait : UnityEngine.MonoBehaviour
         {
             internal wait_hi_wait owner;
             public StartEnumerator(wait_hi_wait self_) => owner = self_;
+            public override bool MoveNext() => _state == 0 && Yield(1, new UnityEngine.WaitForSeconds(1f));
         }
     }
 }
