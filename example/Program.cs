@@ -32,7 +32,7 @@ public static class Program
         switch (a.FirstOrDefault())
         {
             case "wait" when n.Length == 1 && numbers:
-                for (int i = (int)MathF.Round(n[0] / 0.02f); i > 0 && !Engine.quit; i--) Engine.Frame(0.02f);
+                Wait(n[0]);
                 return true;
             case "key" when a.Length == 2 && Enum.TryParse<KeyCode>(a[1], out var key):
                 Engine.key = key;
@@ -41,8 +41,7 @@ public static class Program
                 Engine.tap = new System.Numerics.Vector2(n[0], n[1]);
                 return true;
             case "look" when n.Length == 2 && numbers:
-                var head = Engine.live.Find(g => g.name == "head");
-                if (head != null) head.transform.eulerAngles = new Vector3(n[0], n[1], 0f);
+                Look(n[0], n[1]);
                 return true;
             case "show" when a.Length == 1:
                 Console.WriteLine(FormattableString.Invariant($"level {Engine.level} timeScale {Time.timeScale}"));
@@ -51,6 +50,19 @@ public static class Program
                 return true;
         }
         return false;
+    }
+
+    // Runs frames of 0.02 s for the given seconds, or until Application.Quit.
+    public static void Wait(float seconds)
+    {
+        for (int i = (int)MathF.Round(seconds / 0.02f); i > 0 && !Engine.quit; i--) Engine.Frame(0.02f);
+    }
+
+    // The head tracker: sets the head's rotation, in degrees, where the scene has a head.
+    public static void Look(float pitch, float yaw)
+    {
+        var head = Engine.live.Find(g => g.name == "head");
+        if (head != null) head.transform.eulerAngles = new Vector3(pitch, yaw, 0f);
     }
 
     static Texture Tex(string name, int width, int height) => new Texture { name = name, width = width, height = height };

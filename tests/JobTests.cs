@@ -26,7 +26,7 @@ public class JobTests
     static void Wait(float seconds, Action input = null)
     {
         input?.Invoke();
-        for (int i = (int)MathF.Round(seconds / 0.02f); i > 0; i--) Engine.Frame(0.02f);
+        Program.Wait(seconds);
     }
 
     // A key press or a tap, in one frame.
@@ -42,8 +42,6 @@ public class JobTests
     }
 
     static Transform Find(string name) => Engine.live.Find(g => g.name == name).transform;
-
-    static void Look(float pitch, float yaw) => Find("head").eulerAngles = new Vector3(pitch, yaw, 0f);
 
     [Fact]
     public void PlayShowsTheLoadingScreenWhereEscapeDoesNothingAndLoadsTheGameAfterTenSeconds()
@@ -108,7 +106,7 @@ public class JobTests
     {
         Load(Game);
         Wait(0.02f);
-        Look(0f, 90f);
+        Program.Look(0f, 90f);
         var start = Find("player").position;
         Wait(1f);
         Assert.Equal(start.x + 3f, Find("player").position.x, 2);
@@ -125,7 +123,7 @@ public class JobTests
         Assert.Equal(Find("camera").position.z + 1.5f, marker.z, 2);
         Assert.Equal(Find("player").position.y - 2.2f, marker.y, 2);
         Printed();
-        Look(70f, 0f);
+        Program.Look(70f, 0f);
         Wait(0.5f);
         Assert.DoesNotContain("red", Printed());
         Wait(0.1f);
@@ -143,11 +141,11 @@ public class JobTests
     {
         Load(Game);
         Wait(0.02f);
-        Look(70f, 0f);
+        Program.Look(70f, 0f);
         Wait(0.4f);
-        Look(30f, 0f);
+        Program.Look(30f, 0f);
         Wait(0.1f);
-        Look(70f, 0f);
+        Program.Look(70f, 0f);
         Wait(0.4f);
         Assert.DoesNotContain("red", Printed());
     }
@@ -195,7 +193,7 @@ public class JobTests
         Assert.Contains("Animator avatar run true", Printed());
         Wait(0.9f);
         Assert.Contains("Animator avatar idle true", Printed());
-        Look(0f, 90f);
+        Program.Look(0f, 90f);
         Wait(0.02f);
         Assert.Equal(90f, Find("avatar").eulerAngles.y, 2);
     }
