@@ -13,6 +13,9 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
     private float delta;
     private float pre;
     private float ambb;
+    // Button presses seen in Update, kept until the next FixedUpdate step counts them.
+    private bool tap5;
+    private bool tap0;
     public UnityEngine.Texture spl;
     public UnityEngine.GUIStyle ls;
     public aakhri_chawal()
@@ -29,6 +32,12 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
     public virtual void sp()
     {
         splash = true;
+    }
+
+    public virtual void Update()
+    {
+        tap5 = tap5 || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton5);
+        tap0 = tap0 || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton0);
     }
 
     public virtual void FixedUpdate()
@@ -60,15 +69,17 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
         if (!UnityEngine.Application.isEditor)
         {
             // Both buttons count as a tap. In the editor the on-screen BTN does the same.
-            if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton5))
+            if (tap5)
             {
+                tap5 = false;
                 aiwen = true;
                 ambb = 0f;
                 delta = mango - pre;
                 pre = mango;
             }
-            if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.JoystickButton0))
+            if (tap0)
             {
+                tap0 = false;
                 aiwen = true;
                 ambb = 0f;
                 delta = mango - pre;

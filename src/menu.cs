@@ -41,6 +41,11 @@ public class menu : UnityEngine.MonoBehaviour
                 isquit = true;
             }
         }
+        // The loading time counts here, once a frame; OnGUI runs more than once a frame.
+        if (loding)
+        {
+            waqt += UnityEngine.Time.deltaTime;
+        }
     }
 
     public virtual void OnGUI()
@@ -58,7 +63,6 @@ public class menu : UnityEngine.MonoBehaviour
             {
                 UnityEngine.Application.LoadLevel("new_scene_with_mountIn rocks");
             }
-            waqt += UnityEngine.Time.deltaTime;
             if (!(waqt <= 10f))
             {
                 UnityEngine.Application.LoadLevel("new_scene_with_mountIn rocks");

@@ -20,7 +20,7 @@ public static class Engine
     public static KeyCode? key;
     public static N.Vector2? tap;
     internal static string pending;
-    internal static double time;
+    internal static double time, fixedTime;
     internal static readonly List<string> draws = new List<string>();
     static string lastDraws;
 
@@ -65,7 +65,11 @@ public static class Engine
         }
         foreach (var b in fresh)
             if (Call(b, "Start", out var result) && result is IEnumerator co) Resume(new Timer { behaviour = b, coroutine = co });
-        if (Time.timeScale != 0f) Each("FixedUpdate");
+        // FixedUpdate steps of 0.02 s catch up with the scaled time: none in a shorter frame, several
+        // in a longer one, each with deltaTime 0.02.
+        float frame = Time.deltaTime;
+        for (Time.deltaTime = 0.02f; fixedTime + Time.deltaTime <= time; fixedTime += Time.deltaTime) Each("FixedUpdate");
+        Time.deltaTime = frame;
         Each("Update");
         foreach (var t in timers.Where(t => t.due <= time).ToList())
         {

@@ -187,15 +187,24 @@ public class JobTests
         Key(KeyCode.JoystickButton0);
         Wait(0.48f);
         Key(KeyCode.JoystickButton5);
+        Wait(0.02f);
         Assert.Contains("Animator avatar walk true", Printed());
         Wait(0.28f);
         Key(KeyCode.JoystickButton0);
+        Wait(0.02f);
         Assert.Contains("Animator avatar run true", Printed());
         Wait(0.9f);
         Assert.Contains("Animator avatar idle true", Printed());
         Program.Look(0f, 90f);
         Wait(0.02f);
         Assert.Equal(90f, Find("avatar").eulerAngles.y, 2);
+        // Frames of 0.01 s: each tap falls in a frame with no FixedUpdate step.
+        for (int i = 0; i < 52; i++)
+        {
+            Engine.key = i % 50 == 0 ? KeyCode.JoystickButton0 : null;
+            Engine.Frame(0.01f);
+        }
+        Assert.Contains("Animator avatar walk true", Printed());
     }
 
     [Fact]
@@ -206,6 +215,7 @@ public class JobTests
         Key(KeyCode.JoystickButton0);
         Wait(0.48f);
         Key(KeyCode.JoystickButton0);
+        Wait(0.02f);
         Assert.DoesNotContain("walk true", Printed());
         Click(1200, 700);
         Wait(0.48f);
