@@ -45,11 +45,11 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
         // In FixedUpdate deltaTime is the fixed step, so mango counts physics time.
         mango += UnityEngine.Time.deltaTime;
         float yaw = ref_obj.transform.eulerAngles.y;
-        UnityEngine.Vector3 angles = ((UnityEngine.Component)this).transform.eulerAngles;
+        UnityEngine.Vector3 angles = transform.eulerAngles;
         float assignedYaw;
         angles.y = assignedYaw = yaw;
         UnityEngine.Vector3 assignedAngles;
-        ((UnityEngine.Component)this).transform.eulerAngles = assignedAngles = angles;
+        transform.eulerAngles = assignedAngles = angles;
         if (aiwen)
         {
             // With no press for more than 0.8 seconds, the pace falls back to idle.
@@ -112,7 +112,7 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.Application.isEditor)
         {
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)(UnityEngine.Screen.width - 150), (float)(UnityEngine.Screen.height - 150), 150f, 150f), "BTN"))
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - 150, UnityEngine.Screen.height - 150, 150f, 150f), "BTN"))
             {
                 aiwen = true;
                 ambb = 0f;
@@ -123,8 +123,8 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
         if (!splash)
         {
             // For the first 1.5 seconds the splash texture covers each half of the screen.
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, (float)(UnityEngine.Screen.width / 2), (float)UnityEngine.Screen.height), spl);
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(UnityEngine.Screen.width / 2), 0f, (float)(UnityEngine.Screen.width / 2), (float)UnityEngine.Screen.height), spl);
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 0f, UnityEngine.Screen.width / 2, UnityEngine.Screen.height), spl);
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(UnityEngine.Screen.width / 2, 0f, UnityEngine.Screen.width / 2, UnityEngine.Screen.height), spl);
         }
     }
 

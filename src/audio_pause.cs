@@ -7,11 +7,11 @@ public class audio_pause : UnityEngine.MonoBehaviour
         // motion, mutes this audio.
         if (UnityEngine.Time.timeScale == 1)
         {
-            ((UnityEngine.Component)this).audio.mute = false;
+            audio.mute = false;
         }
         else
         {
-            ((UnityEngine.Component)this).audio.mute = true;
+            audio.mute = true;
         }
     }
 

@@ -11,7 +11,7 @@ public class cam_chawal : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void FixedUpdate()
     {
-        ((UnityEngine.Component)this).transform.localRotation = head_.localRotation;
+        transform.localRotation = head_.localRotation;
     }
 
     public virtual void Main()

@@ -16,20 +16,20 @@ public class camera_cast : UnityEngine.MonoBehaviour
         {
             UnityEngine.RaycastHit hit;
             hit = default(UnityEngine.RaycastHit);
-            UnityEngine.Debug.DrawRay(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).gameObject.transform.TransformDirection(UnityEngine.Vector3.forward) * 100, UnityEngine.Color.green);
-            UnityEngine.Physics.Raycast(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).gameObject.transform.TransformDirection(UnityEngine.Vector3.forward), out hit, 100f);
+            UnityEngine.Debug.DrawRay(transform.position, gameObject.transform.TransformDirection(UnityEngine.Vector3.forward) * 100, UnityEngine.Color.green);
+            UnityEngine.Physics.Raycast(transform.position, gameObject.transform.TransformDirection(UnityEngine.Vector3.forward), out hit, 100f);
             // A miss leaves tame unchanged, so looking into empty space does not reset the gaze
             // timer.
-            if ((UnityEngine.Object)hit.transform != (UnityEngine.Object)null)
+            if (hit.transform != null)
             {
-                if (((UnityEngine.Object)((UnityEngine.Component)hit.collider).gameObject).name.Equals("Paon"))
+                if (hit.collider.gameObject.name.Equals("Paon"))
                 {
                     tame += UnityEngine.Time.deltaTime;
                     // Past half a second tame is not cleared, so start_stop is sent again every
                     // frame the gaze holds.
                     if (!(tame <= 0.5f))
                     {
-                        ((UnityEngine.Component)((UnityEngine.Component)((UnityEngine.Component)this).gameObject.transform.parent).gameObject.transform.parent).gameObject.SendMessage("start_stop");
+                        gameObject.transform.parent.gameObject.transform.parent.gameObject.SendMessage("start_stop");
                     }
                 }
                 else

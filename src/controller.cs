@@ -15,20 +15,20 @@ public class controller : UnityEngine.MonoBehaviour
 
     public virtual void cll()
     {
-        if ((UnityEngine.Object)private_kabootar != (UnityEngine.Object)null)
+        if (private_kabootar != null)
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)private_kabootar);
+            UnityEngine.Object.Destroy(private_kabootar);
         }
-        private_kabootar = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)kabootar);
+        private_kabootar = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(kabootar);
     }
 
     public virtual void wll()
     {
-        if ((UnityEngine.Object)private_kabootar2 != (UnityEngine.Object)null)
+        if (private_kabootar2 != null)
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)private_kabootar2);
+            UnityEngine.Object.Destroy(private_kabootar2);
         }
-        private_kabootar2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)kabootar2);
+        private_kabootar2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(kabootar2);
     }
 
     public virtual void Main()

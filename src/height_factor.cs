@@ -13,13 +13,13 @@ public class height_factor : UnityEngine.MonoBehaviour
         // Follows a point 1.5 units in front of the camera, held 2.2 below banda's height. Adding
         // 180 degrees of yaw turns it to face back toward the camera.
         fwd_cameras = cameras.transform.TransformPoint(UnityEngine.Vector3.forward * 1.5f);
-        ((UnityEngine.Component)this).transform.position = new UnityEngine.Vector3(fwd_cameras.x, banda.transform.position.y - 2.2f, fwd_cameras.z);
+        transform.position = new UnityEngine.Vector3(fwd_cameras.x, banda.transform.position.y - 2.2f, fwd_cameras.z);
         float yaw = cameras.transform.eulerAngles.y + 180f;
-        UnityEngine.Vector3 angles = ((UnityEngine.Component)this).transform.eulerAngles;
+        UnityEngine.Vector3 angles = transform.eulerAngles;
         float assignedYaw;
         angles.y = assignedYaw = yaw;
         UnityEngine.Vector3 assignedAngles;
-        ((UnityEngine.Component)this).transform.eulerAngles = assignedAngles = angles;
+        transform.eulerAngles = assignedAngles = angles;
     }
 
     public virtual void Main()

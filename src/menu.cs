@@ -71,7 +71,7 @@ public class menu : UnityEngine.MonoBehaviour
         else if (isquit)
         {
             // Centred on 640,400, the middle of the 1280x800 layout.
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(640 - quit_bg.width / 2), (float)(400 - quit_bg.height / 2), (float)quit_bg.width, (float)quit_bg.height), quit_bg);
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(640 - quit_bg.width / 2, 400 - quit_bg.height / 2, quit_bg.width, quit_bg.height), quit_bg);
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(483f, 400f, 107f, 103f), string.Empty, yes))
             {
                 UnityEngine.Application.Quit();
@@ -89,7 +89,7 @@ public class menu : UnityEngine.MonoBehaviour
                 // Setting this makes the next OnGUI pass draw the loading screen and blocks the
                 // Escape toggle.
                 loding = true;
-                ((UnityEngine.Component)this).gameObject.SendMessage("HideBanner");
+                gameObject.SendMessage("HideBanner");
             }
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(660f, 695f, 352f, 102f), string.Empty, mgames))
             {

@@ -12,11 +12,11 @@ public class move_dino : UnityEngine.MonoBehaviour
     public virtual void reset()
     {
         int resetZ = 1525;
-        UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+        UnityEngine.Vector3 position = transform.position;
         float assignedZ;
         position.z = assignedZ = resetZ;
         UnityEngine.Vector3 assignedPosition;
-        ((UnityEngine.Component)this).transform.position = assignedPosition = position;
+        transform.position = assignedPosition = position;
     }
 
     public virtual void Update()
@@ -25,7 +25,7 @@ public class move_dino : UnityEngine.MonoBehaviour
         // than lifting it. speed is in units per second.
         if (UnityEngine.Time.timeScale == 1)
         {
-            ((UnityEngine.Component)this).transform.position = ((UnityEngine.Component)this).transform.position + new UnityEngine.Vector3(((UnityEngine.Component)this).transform.TransformDirection(UnityEngine.Vector3.forward).x, 0f, ((UnityEngine.Component)this).transform.TransformDirection(UnityEngine.Vector3.forward).z) * UnityEngine.Time.deltaTime * speed;
+            transform.position = transform.position + new UnityEngine.Vector3(transform.TransformDirection(UnityEngine.Vector3.forward).x, 0f, transform.TransformDirection(UnityEngine.Vector3.forward).z) * UnityEngine.Time.deltaTime * speed;
         }
     }
 

@@ -11,12 +11,12 @@ public class move_dino_seedha : UnityEngine.MonoBehaviour
         {
             // Moves a fixed 0.05 per frame with no deltaTime, so speed follows frame rate: 3 units
             // per second at 60 fps.
-            float newZ = ((UnityEngine.Component)this).transform.position.z - 0.05f;
-            UnityEngine.Vector3 position = ((UnityEngine.Component)this).transform.position;
+            float newZ = transform.position.z - 0.05f;
+            UnityEngine.Vector3 position = transform.position;
             float assignedZ;
             position.z = assignedZ = newZ;
             UnityEngine.Vector3 assignedPosition;
-            ((UnityEngine.Component)this).transform.position = assignedPosition = position;
+            transform.position = assignedPosition = position;
         }
     }
 

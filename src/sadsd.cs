@@ -11,11 +11,11 @@ public class sadsd : UnityEngine.MonoBehaviour
         // frame.
         if (menu.loding)
         {
-            ((UnityEngine.Component)this).audio.mute = true;
+            audio.mute = true;
         }
         else
         {
-            ((UnityEngine.Component)this).audio.mute = false;
+            audio.mute = false;
         }
     }
 

@@ -78,7 +78,7 @@ public class walk : UnityEngine.MonoBehaviour
         {
             if (!aiwen)
             {
-                ((UnityEngine.Component)this).transform.position = ((UnityEngine.Component)this).transform.position + new UnityEngine.Vector3(((UnityEngine.Component)((UnityEngine.Component)this).transform.GetChild(0)).gameObject.transform.TransformDirection(UnityEngine.Vector3.forward).x, 0f, ((UnityEngine.Component)((UnityEngine.Component)this).transform.GetChild(0)).gameObject.transform.TransformDirection(UnityEngine.Vector3.forward).z) * speed * UnityEngine.Time.deltaTime;
+                transform.position = transform.position + new UnityEngine.Vector3(transform.GetChild(0).gameObject.transform.TransformDirection(UnityEngine.Vector3.forward).x, 0f, transform.GetChild(0).gameObject.transform.TransformDirection(UnityEngine.Vector3.forward).z) * speed * UnityEngine.Time.deltaTime;
             }
         }
     }
@@ -91,7 +91,7 @@ public class walk : UnityEngine.MonoBehaviour
         if (isgp)
         {
             // The pause panel is centred on 640,400 of the 1280x800 layout.
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(640 - gp_tex.width / 2), (float)(400 - gp_tex.height / 2), (float)gp_tex.width, (float)gp_tex.height), gp_tex);
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(640 - gp_tex.width / 2, 400 - gp_tex.height / 2, gp_tex.width, gp_tex.height), gp_tex);
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(506f, 420f, 104f, 90f), string.Empty, menu_btn))
             {
                 // LoadLevel leaves timeScale at 0; menu.Start sets it back to 1.

@@ -18,7 +18,7 @@ public class waypoint : UnityEngine.MonoBehaviour
         i = 0;
         for (; i < waypoint_parent.transform.GetChildCount(); i++)
         {
-            waypoint_transform[i] = ((UnityEngine.Component)waypoint_parent.transform.GetChild(i)).transform;
+            waypoint_transform[i] = waypoint_parent.transform.GetChild(i).transform;
         }
     }
 
@@ -31,9 +31,9 @@ public class waypoint : UnityEngine.MonoBehaviour
                 // The distance ignores height, so raised or sloped waypoints still count as
                 // reached. speed drives both turn rate and movement, so faster movers also turn
                 // faster.
-                distance = UnityEngine.Vector2.Distance(new UnityEngine.Vector2(((UnityEngine.Component)this).transform.position.x, ((UnityEngine.Component)this).transform.position.z), new UnityEngine.Vector2(waypoint_transform[point].position.x, waypoint_transform[point].position.z));
-                ((UnityEngine.Component)this).transform.rotation = UnityEngine.Quaternion.Slerp(((UnityEngine.Component)this).transform.rotation, UnityEngine.Quaternion.LookRotation(waypoint_transform[point].position - ((UnityEngine.Component)this).transform.position), speed * UnityEngine.Time.deltaTime);
-                ((UnityEngine.Component)this).transform.position = ((UnityEngine.Component)this).transform.position + ((UnityEngine.Component)this).transform.forward * speed * UnityEngine.Time.deltaTime;
+                distance = UnityEngine.Vector2.Distance(new UnityEngine.Vector2(transform.position.x, transform.position.z), new UnityEngine.Vector2(waypoint_transform[point].position.x, waypoint_transform[point].position.z));
+                transform.rotation = UnityEngine.Quaternion.Slerp(transform.rotation, UnityEngine.Quaternion.LookRotation(waypoint_transform[point].position - transform.position), speed * UnityEngine.Time.deltaTime);
+                transform.position = transform.position + transform.forward * speed * UnityEngine.Time.deltaTime;
                 // Within 10 units the next waypoint becomes the target. At the last one it wraps
                 // to 0 when loop is set; otherwise movement stops for good.
                 if (!(distance >= 10f))
