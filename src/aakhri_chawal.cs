@@ -46,10 +46,8 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
         mango += UnityEngine.Time.deltaTime;
         float yaw = ref_obj.transform.eulerAngles.y;
         UnityEngine.Vector3 angles = transform.eulerAngles;
-        float assignedYaw;
-        angles.y = assignedYaw = yaw;
-        UnityEngine.Vector3 assignedAngles;
-        transform.eulerAngles = assignedAngles = angles;
+        angles.y = yaw;
+        transform.eulerAngles = angles;
         if (aiwen)
         {
             // With no press for more than 0.8 seconds, the pace falls back to idle.

@@ -15,7 +15,6 @@ public class camera_cast : UnityEngine.MonoBehaviour
         if (UnityEngine.Time.timeScale == 1)
         {
             UnityEngine.RaycastHit hit;
-            hit = default(UnityEngine.RaycastHit);
             UnityEngine.Debug.DrawRay(transform.position, gameObject.transform.TransformDirection(UnityEngine.Vector3.forward) * 100, UnityEngine.Color.green);
             UnityEngine.Physics.Raycast(transform.position, gameObject.transform.TransformDirection(UnityEngine.Vector3.forward), out hit, 100f);
             // A miss leaves tame unchanged, so looking into empty space does not reset the gaze

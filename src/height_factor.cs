@@ -16,10 +16,8 @@ public class height_factor : UnityEngine.MonoBehaviour
         transform.position = new UnityEngine.Vector3(fwd_cameras.x, banda.transform.position.y - 2.2f, fwd_cameras.z);
         float yaw = cameras.transform.eulerAngles.y + 180f;
         UnityEngine.Vector3 angles = transform.eulerAngles;
-        float assignedYaw;
-        angles.y = assignedYaw = yaw;
-        UnityEngine.Vector3 assignedAngles;
-        transform.eulerAngles = assignedAngles = angles;
+        angles.y = yaw;
+        transform.eulerAngles = angles;
     }
 
     public virtual void Main()

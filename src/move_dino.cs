@@ -13,10 +13,8 @@ public class move_dino : UnityEngine.MonoBehaviour
     {
         int resetZ = 1525;
         UnityEngine.Vector3 position = transform.position;
-        float assignedZ;
-        position.z = assignedZ = resetZ;
-        UnityEngine.Vector3 assignedPosition;
-        transform.position = assignedPosition = position;
+        position.z = resetZ;
+        transform.position = position;
     }
 
     public virtual void Update()

@@ -13,10 +13,8 @@ public class move_dino_seedha : UnityEngine.MonoBehaviour
             // per second at 60 fps.
             float newZ = transform.position.z - 0.05f;
             UnityEngine.Vector3 position = transform.position;
-            float assignedZ;
-            position.z = assignedZ = newZ;
-            UnityEngine.Vector3 assignedPosition;
-            transform.position = assignedPosition = position;
+            position.z = newZ;
+            transform.position = position;
         }
     }
 
