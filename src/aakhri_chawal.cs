@@ -4,15 +4,15 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
     public UnityEngine.Animator anim;
     public UnityEngine.GameObject ref_obj;
     private bool splash;
-    private bool aiwen;
+    private bool tapping;
     /// <summary>
-    /// mango is total elapsed time, pre is the time of the last press, and delta is the gap between
+    /// elapsed is the total time, pre is the time of the last press, and delta is the gap between
     /// the last two presses.
     /// </summary>
-    private float mango;
+    private float elapsed;
     private float delta;
     private float pre;
-    private float ambb;
+    private float since_tap;
     // Button presses seen in Update, kept until the next FixedUpdate step counts them.
     private bool tap5;
     private bool tap0;
@@ -42,18 +42,18 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        // In FixedUpdate deltaTime is the fixed step, so mango counts physics time.
-        mango += UnityEngine.Time.deltaTime;
+        // In FixedUpdate deltaTime is the fixed step, so elapsed counts physics time.
+        elapsed += UnityEngine.Time.deltaTime;
         float yaw = ref_obj.transform.eulerAngles.y;
         UnityEngine.Vector3 angles = transform.eulerAngles;
         angles.y = yaw;
         transform.eulerAngles = angles;
-        if (aiwen)
+        if (tapping)
         {
             // With no press for more than 0.8 seconds, the pace falls back to idle.
-            if (!(ambb <= 0.8f))
+            if (!(since_tap <= 0.8f))
             {
-                aiwen = false;
+                tapping = false;
                 delta = 1f;
                 anim.SetBool("idle", true);
                 anim.SetBool("walk", false);
@@ -61,7 +61,7 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
             }
             else
             {
-                ambb += UnityEngine.Time.deltaTime;
+                since_tap += UnityEngine.Time.deltaTime;
             }
         }
         if (!UnityEngine.Application.isEditor)
@@ -70,18 +70,18 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
             if (tap5)
             {
                 tap5 = false;
-                aiwen = true;
-                ambb = 0f;
-                delta = mango - pre;
-                pre = mango;
+                tapping = true;
+                since_tap = 0f;
+                delta = elapsed - pre;
+                pre = elapsed;
             }
             if (tap0)
             {
                 tap0 = false;
-                aiwen = true;
-                ambb = 0f;
-                delta = mango - pre;
-                pre = mango;
+                tapping = true;
+                since_tap = 0f;
+                delta = elapsed - pre;
+                pre = elapsed;
             }
         }
         // A gap under 0.35 s runs, 0.35 up to 0.8 walks, and 0.8 or more idles. Presses 0.5 s
@@ -112,10 +112,10 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
         {
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - 150, UnityEngine.Screen.height - 150, 150f, 150f), "BTN"))
             {
-                aiwen = true;
-                ambb = 0f;
-                delta = mango - pre;
-                pre = mango;
+                tapping = true;
+                since_tap = 0f;
+                delta = elapsed - pre;
+                pre = elapsed;
             }
         }
         if (!splash)

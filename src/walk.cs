@@ -6,9 +6,9 @@ public class walk : UnityEngine.MonoBehaviour
     public UnityEngine.Material mat;
     public float speed;
     /// <summary>
-    /// True while stopped. It starts false, so the player walks from the first frame.
+    /// It starts false, so the player walks from the first frame.
     /// </summary>
-    private bool aiwen;
+    private bool stopped;
     private bool can_call;
     private bool isgp;
     private float native_width;
@@ -37,16 +37,16 @@ public class walk : UnityEngine.MonoBehaviour
         if (!can_call)
         {
             can_call = true;
-            if (aiwen)
+            if (stopped)
             {
                 // Green marks walking; red marks stopped.
                 mat.mainTexture = green;
-                aiwen = false;
+                stopped = false;
             }
             else
             {
                 mat.mainTexture = red;
-                aiwen = true;
+                stopped = true;
             }
             Invoke("can_call_false", 2f);
         }
@@ -76,7 +76,7 @@ public class walk : UnityEngine.MonoBehaviour
         // the head looks. Needs at least one child.
         if (UnityEngine.Time.timeScale == 1)
         {
-            if (!aiwen)
+            if (!stopped)
             {
                 transform.position = transform.position + new UnityEngine.Vector3(transform.GetChild(0).gameObject.transform.TransformDirection(UnityEngine.Vector3.forward).x, 0f, transform.GetChild(0).gameObject.transform.TransformDirection(UnityEngine.Vector3.forward).z) * speed * UnityEngine.Time.deltaTime;
             }

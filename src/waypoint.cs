@@ -7,7 +7,7 @@ public class waypoint : UnityEngine.MonoBehaviour
     private int point;
     private int i;
     public bool loop;
-    private bool aiwen;
+    private bool finished;
     private UnityEngine.Transform[] waypoint_transform;
     public virtual void Awake()
     {
@@ -26,7 +26,7 @@ public class waypoint : UnityEngine.MonoBehaviour
     {
         if (UnityEngine.Time.timeScale == 1)
         {
-            if (!aiwen)
+            if (!finished)
             {
                 // The distance ignores height, so raised or sloped waypoints still count as
                 // reached. speed drives both turn rate and movement, so faster movers also turn
@@ -42,7 +42,7 @@ public class waypoint : UnityEngine.MonoBehaviour
                     {
                         if (!loop)
                         {
-                            aiwen = true;
+                            finished = true;
                         }
                         else
                         {
