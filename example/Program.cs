@@ -93,7 +93,7 @@ public static class Program
         m.mgames = Style("mgames");
         m.yes = Style("yes");
         m.no = Style("no");
-        Music("menu music").AddComponent<sadsd>();
+        Music("menu music").AddComponent<loading_mute>();
     }
 
     public static void Game()

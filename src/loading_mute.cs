@@ -1,5 +1,5 @@
 [System.Serializable]
-public class sadsd : UnityEngine.MonoBehaviour
+public class loading_mute : UnityEngine.MonoBehaviour
 {
     public virtual void Start()
     {
