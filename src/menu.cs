@@ -59,7 +59,7 @@ public class menu : UnityEngine.MonoBehaviour
         {
             // A tap anywhere on the loading screen loads the scene at once. After more than 10
             // seconds it loads without a tap.
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(0f, 0f, 1280f, 800f), string.Empty, loading_))
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(0f, 0f, native_width, native_height), string.Empty, loading_))
             {
                 UnityEngine.Application.LoadLevel("new_scene_with_mountIn rocks");
             }
@@ -83,7 +83,7 @@ public class menu : UnityEngine.MonoBehaviour
         }
         else
         {
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 691f, 1280f, 109f), patti);
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0f, 691f, native_width, 109f), patti);
             if (UnityEngine.GUI.Button(new UnityEngine.Rect(268f, 695f, 352f, 102f), string.Empty, play_btn))
             {
                 // Setting this makes the next OnGUI pass draw the loading screen and blocks the
