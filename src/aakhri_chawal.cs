@@ -51,7 +51,7 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
         if (tapping)
         {
             // With no press for more than 0.8 seconds, the pace falls back to idle.
-            if (!(since_tap <= 0.8f))
+            if (since_tap > 0.8f)
             {
                 tapping = false;
                 delta = 1f;
@@ -86,13 +86,13 @@ public class aakhri_chawal : UnityEngine.MonoBehaviour
         }
         // A gap under 0.35 s runs, 0.35 up to 0.8 walks, and 0.8 or more idles. Presses 0.5 s
         // apart walk.
-        if (!(delta >= 0.35f))
+        if (delta < 0.35f)
         {
             anim.SetBool("run", true);
             anim.SetBool("walk", false);
             anim.SetBool("idle", false);
         }
-        else if (!(delta >= 0.8f))
+        else if (delta < 0.8f)
         {
             anim.SetBool("walk", true);
             anim.SetBool("run", false);

@@ -26,7 +26,7 @@ public class camera_cast : UnityEngine.MonoBehaviour
                     gaze_time += UnityEngine.Time.deltaTime;
                     // Past half a second gaze_time is not cleared, so start_stop is sent again every
                     // frame the gaze holds.
-                    if (!(gaze_time <= 0.5f))
+                    if (gaze_time > 0.5f)
                     {
                         gameObject.transform.parent.gameObject.transform.parent.gameObject.SendMessage("start_stop");
                     }

@@ -63,7 +63,7 @@ public class menu : UnityEngine.MonoBehaviour
             {
                 UnityEngine.Application.LoadLevel("new_scene_with_mountIn rocks");
             }
-            if (!(waqt <= 10f))
+            if (waqt > 10f)
             {
                 UnityEngine.Application.LoadLevel("new_scene_with_mountIn rocks");
             }

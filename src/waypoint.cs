@@ -36,7 +36,7 @@ public class waypoint : UnityEngine.MonoBehaviour
                 transform.position = transform.position + transform.forward * speed * UnityEngine.Time.deltaTime;
                 // Within 10 units the next waypoint becomes the target. At the last one it wraps
                 // to 0 when loop is set; otherwise movement stops for good.
-                if (!(distance >= 10f))
+                if (distance < 10f)
                 {
                     if (point == waypoint_parent.transform.GetChildCount() - 1)
                     {
